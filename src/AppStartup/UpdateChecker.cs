@@ -1,0 +1,121 @@
+using OrdersManager.DatabaseConnection;
+using OrdersManager.Forms.HelperForms;
+using OrdersManager.Tools;
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Net;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace AppStartup
+{
+    static class UpdateChecker
+    {
+        public static async Task<bool> CheckForUpdatesAsync()
+        {
+            var remoteVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            try
+            {
+                var rawData = await new AzureUserApi().GetLatestVersions();
+                var splitted = rawData.Split(new[] { "<>" }, StringSplitOptions.RemoveEmptyEntries);
+                var nameOfFile = splitted[0];
+                var nameOfPdfFile = splitted[1];
+                var updater = splitted[2];
+                var pdfFile = splitted[3];
+                var currentVersion = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
+                var remoteVersionClass = new Version(remoteVersion);
+                var currentVersionClass = new Version(currentVersion);
+                var latestSquirrelVersion = new Version(nameOfFile);
+                var latestNotSquirrelVersion = new Version(nameOfPdfFile);
+                var differenceInVersionInt = remoteVersionClass.CompareTo(latestSquirrelVersion);
+                var differenceInVersionNotSquirrel = currentVersionClass.CompareTo(latestNotSquirrelVersion);
+                if (differenceInVersionInt < 0 || differenceInVersionNotSquirrel < 0)
+                {
+                    OrdersManager.Forms.HelperForms.DownloadingForm downloadingForm = null;
+                    var fontGenerator = Task.Run(() =>
+                    {
+                        downloadingForm = new OrdersManager.Forms.HelperForms.DownloadingForm();
+                        downloadingForm.TopMost = true;
+                        downloadingForm.ShowDialog();
+                    });
+                    while (downloadingForm?.LoadingBar == null)
+                        await Task.Delay(200);
+                    var nameOfLoadedFile = Constants.Temp + "\\" + "Update.exe";
+                    if (differenceInVersionInt < 0)
+                    {
+                        using (var client = new WebClient())
+                        {
+                            await client.DownloadFileWithProgressAsync(new Uri(updater), nameOfLoadedFile, new System.Progress<int>((int progress) => {
+                                Extensions.InvokeOnUiThreadIfRequired(downloadingForm, () => downloadingForm.LoadingBar.Value = progress);
+                                if (fontGenerator.IsCompleted)
+                                    Environment.Exit(0);
+                            }));
+                        }
+                    }
+                    else
+                    {
+                        using (var client = new WebClient())
+                        {
+                            await client.DownloadFileWithProgressAsync(new Uri(pdfFile), nameOfLoadedFile, new System.Progress<int>((int progress) => {
+                                Extensions.InvokeOnUiThreadIfRequired(downloadingForm, () => downloadingForm.LoadingBar.Value = progress);
+                                if (fontGenerator.IsCompleted)
+                                    Environment.Exit(0);
+                            }));
+                        }
+                    }
+                    Extensions.InvokeOnUiThreadIfRequired(downloadingForm, downloadingForm.Close);
+                    Process.Start(nameOfLoadedFile);
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Nepodařilo se zkontrolovat novou verzi." + ex.Message);
+                return false;
+            }
+
+            return true;
+        }
+
+        public static async Task DownloadFileWithProgressAsync(this WebClient webClient, Uri downloadUri, string destinationPath, IProgress<int> progress)
+        {
+            var completionSource = new TaskCompletionSource<object>(downloadUri);
+            AsyncCompletedEventHandler completedHandler = (sender, e) =>
+            {
+                if (e.UserState != completionSource)
+                    return;
+                if (e.Error != null)
+                {
+                    completionSource.TrySetException(e.Error);
+                    return;
+                }
+                if (e.Cancelled)
+                {
+                    completionSource.TrySetCanceled();
+                    return;
+                }
+                completionSource.TrySetResult(null);
+            };
+            DownloadProgressChangedEventHandler progressHandler = (sender, e) =>
+            {
+                if (e.UserState == completionSource)
+                    progress.Report(e.ProgressPercentage);
+            };
+            try
+            {
+                webClient.DownloadFileCompleted += completedHandler;
+                webClient.DownloadProgressChanged += progressHandler;
+                webClient.DownloadFileAsync(downloadUri, destinationPath, completionSource);
+                await completionSource.Task;
+            }
+            finally
+            {
+                webClient.DownloadFileCompleted -= completedHandler;
+                webClient.DownloadProgressChanged -= progressHandler;
+            }
+        }
+    }
+
+}
