@@ -2,7 +2,6 @@ using OrdersManager.Forms;
 using OrdersManager.Forms.HelperForms;
 using OrdersManager.ProductManagement;
 using OrdersManager.Summaries;
-using OrdersManager.Utilities;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,4 +1,3 @@
-using OrdersManager.BasicObjects;
 
 
 namespace OrdersManager.OrderManagement

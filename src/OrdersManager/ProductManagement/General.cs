@@ -1,4 +1,3 @@
-using OrdersManager.BasicObjects;
 
 using System.Collections.Concurrent;
 

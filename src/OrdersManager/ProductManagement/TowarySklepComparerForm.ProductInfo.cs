@@ -1,8 +1,5 @@
 using OrdersManager.DatabaseConnection;
-using OrdersManager.Exceptions;
 using OrdersManager.Forms.HelperForms;
-using OrdersManager.SessionSaving;
-using OrdersManager.Utilities;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
 

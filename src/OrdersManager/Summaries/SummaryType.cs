@@ -1,8 +1,5 @@
 using OrdersManager.Forms;
 using OrdersManager.Forms.HelperForms;
-using OrdersManager.Properties;
-using OrdersManager.SessionSaving;
-using OrdersManager.Utilities;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
 

@@ -4,7 +4,6 @@ using System;
 using AppSettings = OrdersManager.Tools.AppSettings;
 using DatabaseConnectionInfo = OrdersManager.DatabaseConnection.DatabaseConnectionInfo;
 using StringTable = App.Localization.StringTable;
-using OrdersManager.Components;
 using OrdersManager.DatabaseConnection;
 using OrdersManager.ProductManagement;
 using OrdersManager.Tools;
