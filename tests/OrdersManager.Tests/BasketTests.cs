@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Threading.Tasks;
+using ClosedXML.Excel;
+using OrdersManager.DatabaseConnection;
+using OrdersManager.Forms;
+using Xunit;
+
+namespace OrdersManager.Tests
+{
+    /// <summary>
+    /// Job 8: the basket saved as CSV is read back whole, and the XLSX export's per-row formula adds
+    /// up exactly the shops' quantities.
+    /// </summary>
+    public class BasketTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public BasketTests() => Directory.CreateDirectory(dir);
+
+        public void Dispose() => Directory.Delete(dir, true);
+
+        private static BasketItem Item(string name, decimal a, decimal b) => new BasketItem
+        {
+            Name = name,
+            Bloz07 = "1234567",
+            Key = "k-" + name,
+            Quantities = new Dictionary<string, decimal> { { "Shop A", a }, { "Shop B", b } },
+            TworIDInShops = new Dictionary<string, int> { { "Shop A", 11 } }
+        };
+
+        [Fact]
+        public void CsvRoundTripKeepsEveryField()
+        {
+            var path = Path.Combine(dir, "basket.csv");
+            var saved = new List<BasketItem> { Item("Apap", 2.5m, 0m), Item("Ibum", 1m, 12m) };
+            saved[1].TworIDInShops.Clear();
+
+            BasketItem.SaveAsCSV(path, saved);
+            var read = BasketItem.ReadFromCSV(path);
+
+            Assert.Equal(saved.Count, read.Count);
+            for (int i = 0; i < saved.Count; i++)
+            {
+                Assert.Equal(saved[i].ToString(), read[i].ToString());
+                Assert.Equal(saved[i].Quantities, read[i].Quantities);
+                Assert.Equal(saved[i].TworIDInShops, read[i].TworIDInShops);
+            }
+        }
+
+        [Fact]
+        public async Task XlsxRowFormulaSumsTheShopQuantities()
+        {
+            var path = Path.Combine(dir, "basket.xlsx");
+            DatabaseConnectionInfo.ConnStrings["Shop A"] = "a";
+            DatabaseConnectionInfo.ConnStrings["Shop B"] = "b";
+            try
+            {
+                try
+                {
+                    await BasketItem.SaveAsXLSX(path, new List<BasketItem> { Item("Apap", 2.5m, 4m), Item("Ibum", 0m, 7m) });
+                }
+                catch (Win32Exception)
+                {
+                    // The file is saved before it is opened; nothing here opens .xlsx files.
+                }
+            }
+            finally
+            {
+                DatabaseConnectionInfo.ConnStrings.Remove("Shop A");
+                DatabaseConnectionInfo.ConnStrings.Remove("Shop B");
+            }
+
+            using (var workbook = new XLWorkbook(path))
+            {
+                var ws = workbook.Worksheet(1);
+                Assert.Equal("Shop A", ws.Cell(1, 4).GetString());
+                Assert.Equal(6.5, ws.Cell(2, 3).GetDouble());
+                Assert.Equal(7.0, ws.Cell(3, 3).GetDouble());
+            }
+        }
+    }
+}
