@@ -54,6 +54,8 @@ namespace OrdersManager.Tests
         public async Task XlsxRowFormulaSumsTheShopQuantities()
         {
             var path = Path.Combine(dir, "basket.xlsx");
+            var shops = new Dictionary<string, string>(DatabaseConnectionInfo.ConnStrings);
+            DatabaseConnectionInfo.ConnStrings.Clear();
             DatabaseConnectionInfo.ConnStrings["Shop A"] = "a";
             DatabaseConnectionInfo.ConnStrings["Shop B"] = "b";
             try
@@ -69,8 +71,9 @@ namespace OrdersManager.Tests
             }
             finally
             {
-                DatabaseConnectionInfo.ConnStrings.Remove("Shop A");
-                DatabaseConnectionInfo.ConnStrings.Remove("Shop B");
+                DatabaseConnectionInfo.ConnStrings.Clear();
+                foreach (var shop in shops)
+                    DatabaseConnectionInfo.ConnStrings.Add(shop.Key, shop.Value);
             }
 
             using (var workbook = new XLWorkbook(path))

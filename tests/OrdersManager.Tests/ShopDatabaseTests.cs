@@ -82,7 +82,7 @@ namespace OrdersManager.Tests
             using (var conn = new NpgsqlConnection(Server + "postgres"))
             {
                 conn.Open();
-                new NpgsqlCommand("DROP DATABASE IF EXISTS " + database, conn).ExecuteNonQuery();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS " + database + " WITH (FORCE)", conn).ExecuteNonQuery();
                 new NpgsqlCommand("CREATE DATABASE " + database, conn).ExecuteNonQuery();
             }
             using (var conn = new NpgsqlConnection(Server + database))
