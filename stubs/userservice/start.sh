@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 port="${USERSERVICE_PORT:-7071}"
 state="${USERSERVICE_STATE:-${TMPDIR:-/tmp}/userservice/state.json}"
-answers() { (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; }
+answers() { (exec 3<>"/dev/tcp/localhost/$port") 2>/dev/null; }
 answers && exit 0
 mkdir -p "$(dirname "$state")"
 USERSERVICE_PORT="$port" USERSERVICE_STATE="$state" nohup python3 server.py >"$(dirname "$state")/server.log" 2>&1 &
