@@ -79,6 +79,8 @@ namespace OrdersManager.Tests
 
         private static void Create(string database, string sql)
         {
+            // Pooled connections to a database dropped here would be broken on their next use.
+            NpgsqlConnection.ClearAllPools();
             using (var conn = new NpgsqlConnection(Server + "postgres"))
             {
                 conn.Open();

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using App.Localization;
 using Newtonsoft.Json.Linq;
-using Npgsql;
 using OrdersManager.DatabaseConnection;
 using OrdersManager.Forms;
 using OrdersManager.Forms.HelperForms;
@@ -28,21 +27,16 @@ namespace OrdersManager.Tests
     /// the user-service stand-in and the shops A and B of ShopDatabasesFixture.
     /// </summary>
     [Collection("UserService")]
-    public class StartAndWarehouseTests : IClassFixture<StartAndWarehouseTests.ShopDatabases>, IDisposable
+    public class StartAndWarehouseTests : IClassFixture<StartAndWarehouseTests.ShopDatabases>
     {
         /// <summary>
-        /// ShopDatabasesFixture's shops made anew (the pooled connections of earlier tests would keep their databases
-        /// from being dropped); the shops loaded before are given back afterwards.
+        /// ShopDatabasesFixture's shops made anew; the shops loaded before are given back afterwards.
         /// </summary>
         public class ShopDatabases : IDisposable
         {
             private readonly Dictionary<string, string> before = new Dictionary<string, string>(DatabaseConnectionInfo.ConnStrings);
 
-            public ShopDatabases()
-            {
-                NpgsqlConnection.ClearAllPools();
-                new ShopDatabasesFixture();
-            }
+            public ShopDatabases() => new ShopDatabasesFixture();
 
             public void Dispose()
             {
@@ -51,8 +45,6 @@ namespace OrdersManager.Tests
                     DatabaseConnectionInfo.ConnStrings.Add(shop.Key, shop.Value);
             }
         }
-
-        public void Dispose() => NpgsqlConnection.ClearAllPools();
 
         private class UiContext : SynchronizationContext
         {
