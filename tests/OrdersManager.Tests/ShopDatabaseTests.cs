@@ -5,11 +5,14 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using App.Localization;
 using Npgsql;
 using OrdersManager.DatabaseConnection;
 using OrdersManager.Forms.HelperForms;
 using OrdersManager.ProductManagement;
+using OrdersManager.Summaries;
+using OrdersManager.Tools;
 using Xunit;
 
 namespace OrdersManager.Tests
@@ -187,15 +190,64 @@ namespace OrdersManager.Tests
         }
 
         [Fact]
-        public async Task TotalSalesPerShopCountThePeriodsChosenWeekdays()
+        public void TotalsWindowShowsEachShopsFiguresForTwoPeriods()
         {
-            var totals = await new OracleSummariesDatabase().GetTotalSales(Period(), null, Shops, Days);
+            // The pickers' OK saves the settings, here into a folder of the test's own.
+            string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string config = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            AppSettings.CheckedDays = Days;
+            AppSettings.SelectedConnections = Shops;
+            // The first picker takes the week 4th-10th, the second 3rd-11th; both keep the chosen weekdays and shops.
+            var periods = new Queue<DateTime>(new[] { 4, 10, 3, 11 }.Select(day => new DateTime(2024, 3, day)));
+            try
+            {
+                Ui.Run(async () =>
+                {
+                    using (Ui.Answer(form =>
+                    {
+                        if (form is DatePicker picker && picker.Visible && picker.DialogResult == DialogResult.None)
+                        {
+                            foreach (var calendar in picker.Controls.OfType<MonthCalendar>().OrderBy(c => c.Top))
+                                calendar.SetDate(periods.Dequeue());
+                            picker.Controls.OfType<Button>().Single(b => b.Visible).PerformClick();
+                        }
+                    }))
+                    using (var window = new ShowSummariesInfo(SummaryType.TOTAL))
+                    {
+                        window.Show();
+                        var tabs = window.Controls.OfType<TabControl>().Single();
+                        Func<int, bool, DataGridView> grid = (tab, right) => tabs.TabPages[tab].Controls.OfType<SplitContainer>()
+                            .Select(s => right ? s.Panel2 : s.Panel1).Single().Controls.OfType<DataGridView>().Single();
+                        // Net, VAT and gross of buying and of selling, and the refunds, as the grid shows them.
+                        Func<DataGridView, string> figures = g => string.Join(" ", new[] { 0, 1 }.SelectMany(r => new[] { 1, 2, 3 }.Select(c => g[c, r].Value))) + " " + g[3, 6].Value;
+                        await Ui.Until(() => tabs.TabCount == 2 && grid(1, false).RowCount > 0);
+                        window.Refresh();
 
-            // A: the sales of Monday 4th, Wednesday 6th and Sunday 10th; B: Sunday 10th only.
-            var a = totals["A"];
-            Assert.Equal(new[] { 29m, 31.32m, 43.50m, 46.98m, 34.68m }, new[] { a.NetBuying, a.GrossBuying, a.NetSelling, a.GrossSelling, a.CustomerPaid });
-            var b = totals["B"];
-            Assert.Equal(new[] { 8m, 8.64m, 12m, 12.96m, 5m }, new[] { b.NetBuying, b.GrossBuying, b.NetSelling, b.GrossSelling, b.CustomerPaid });
+                        // A: the sales of Monday 4th, Wednesday 6th and Sunday 10th; B: Sunday 10th only.
+                        Assert.Equal("29,00 2,32 31,32 43,50 3,48 46,98 12,30", figures(grid(0, false)));
+                        Assert.Equal("8,00 0,64 8,64 12,00 0,96 12,96 7,96", figures(grid(1, false)));
+
+                        // The second period from the right-hand button of the tab on show, focused as a click leaves it:
+                        // A adds Sunday 3rd and Monday 11th.
+                        tabs.SelectedIndex = 1;
+                        var compare = grid(1, true).Parent.Controls.OfType<Button>().Single();
+                        compare.Focus();
+                        compare.PerformClick();
+                        await Ui.Until(() => tabs.TabCount == 2 && grid(0, true).RowCount > 0 && grid(1, true).RowCount > 0);
+                        window.Refresh();
+                        Assert.Equal("29,00 2,32 31,32 43,50 3,48 46,98 12,30", figures(grid(0, false)));
+                        Assert.Equal("89,00 7,12 96,12 133,50 10,68 144,18 12,30", figures(grid(0, true)));
+                        Assert.Equal("8,00 0,64 8,64 12,00 0,96 12,96 7,96", figures(grid(1, true)));
+                    }
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+                if (Directory.Exists(config))
+                    Directory.Delete(config, true);
+            }
         }
 
         [Fact]

@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using App.Localization;
@@ -46,41 +43,6 @@ namespace OrdersManager.Tests
             }
         }
 
-        private class UiContext : SynchronizationContext
-        {
-            public readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
-
-            public override void Post(SendOrPostCallback d, object state) => Queue.Add(() => d(state));
-        }
-
-        /// <summary>
-        /// Runs body on a thread of its own that handles the windows' messages and body's continuations in turn, like
-        /// the program's UI thread: the progress windows are updated through Invoke, which waits for that thread.
-        /// (Mono's WindowsFormsSynchronizationContext sends every continuation to the first thread that made a control.)
-        /// </summary>
-        private static void OnUiThread(Func<Task> body)
-        {
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                WindowsFormsSynchronizationContext.AutoInstall = false;
-                var context = new UiContext();
-                SynchronizationContext.SetSynchronizationContext(context);
-                var task = body();
-                while (!task.IsCompleted)
-                {
-                    Application.DoEvents();
-                    if (context.Queue.TryTake(out var next, 10))
-                        next();
-                }
-                error = task.Exception?.InnerException;
-            });
-            thread.Start();
-            thread.Join();
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
         [Fact]
         public async Task SignedInUserKeepsTheReachableShopsItsSubscriptionPaysFor()
         {
@@ -103,7 +65,7 @@ namespace OrdersManager.Tests
             try
             {
                 bool allKept = true;
-                OnUiThread(async () => allKept = await Main.ConnectShops());
+                Ui.Run(async () => allKept = await Main.ConnectShops());
 
                 Assert.False(allKept);
                 var kept = DatabaseConnectionInfo.Names.Single();
@@ -125,7 +87,7 @@ namespace OrdersManager.Tests
         {
             AppSettings.SelectedConnections = new List<string> { "A", "B" };
             Basket.basketItems.Clear();
-            OnUiThread(async () =>
+            Ui.Run(async () =>
             {
                 using (var basket = new Basket())
                 using (var warehouse = new Warehouse(basket))

@@ -117,6 +117,9 @@ namespace OrdersManager.Forms.HelperForms
         private async void RetrieveAndDisplayData(bool refund = false)
         {
             //Clean up display UI (tab pages)
+            // Focus leaves the pages first: Mono moves it out of a removed page through the tab
+            // control, which then reads a selected page that is already gone.
+            tbcDBConnections.Focus();
             tbcDBConnections.TabPages.Clear();
 
             //Take one chart color for each possible connection
@@ -289,6 +292,7 @@ namespace OrdersManager.Forms.HelperForms
         {
             // Five columns are created, but rows fill only the first four. The last column has
             // Fill sizing and takes the leftover width.
+            dataGrid.AllowUserToAddRows = false;
             DataGridViewColumn column;
             column = new DataGridViewColumn(new DataGridViewTextBoxCell())
             {
@@ -335,7 +339,6 @@ namespace OrdersManager.Forms.HelperForms
             // Called after the columns exist, so the display settings apply to all of them.
             ControlHelpers.SetDGVDisplay(dataGrid, AppSettings.WarehouseFontSize);
 
-            dataGrid.AllowUserToAddRows = false;
             dataGrid.AllowUserToDeleteRows = false;
             dataGrid.AllowUserToAddRows = false;
             // The grid is display-only. Rows are added in code, never by the user.
