@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
+using App.Localization;
 using ClosedXML.Excel;
+using OrdersManager.ProductManagement;
 using OrdersManager.DatabaseConnection;
 using OrdersManager.Forms;
 using Xunit;
@@ -11,8 +14,9 @@ using Xunit;
 namespace OrdersManager.Tests
 {
     /// <summary>
-    /// Job 8: the basket saved as CSV is read back whole, and the XLSX export's per-row formula adds
-    /// up exactly the shops' quantities.
+    /// Job 8: the basket saved as CSV is read back whole, a shop's quantity typed into the grid is
+    /// refused unless it is a number, and the XLSX export's per-row formula adds up exactly the shops'
+    /// quantities.
     /// </summary>
     public class BasketTests : IDisposable
     {
@@ -51,6 +55,63 @@ namespace OrdersManager.Tests
         }
 
         [Fact]
+        public void QuantityThatIsNoNumberIsRefusedAndANumberChangesTheSum()
+        {
+            var shops = new Dictionary<string, string>(DatabaseConnectionInfo.ConnStrings);
+            DatabaseConnectionInfo.ConnStrings.Clear();
+            DatabaseConnectionInfo.ConnStrings["Shop A"] = "a";
+            DatabaseConnectionInfo.ConnStrings["Shop B"] = "b";
+            TOWR.ProductsList.Clear();
+            var item = Item("Apap", 2.5m, 4m);
+            Basket.basketItems = new List<BasketItem> { item };
+            var shown = new List<string>();
+            try
+            {
+                Ui.Run(async () =>
+                {
+                    using (Ui.Answer(form =>
+                    {
+                        if (Ui.MessageText(form) is string text)
+                        {
+                            shown.Add(text);
+                            form.Close();
+                        }
+                    }))
+                    using (var basket = new Basket())
+                    using (Warehouse.Instance = new Warehouse(basket))
+                    {
+                        basket.Show();
+                        var grid = basket.Controls.OfType<DataGridView>().Single();
+                        Action<string> type = text =>
+                        {
+                            grid.CurrentCell = grid["Shop A", 0];
+                            grid.BeginEdit(true);
+                            grid.EditingControl.Text = text;
+                            grid.EndEdit();
+                        };
+
+                        type("abc");
+                        Assert.Equal(new[] { StringTable.StringAt62() }, shown);
+                        Assert.Equal("2.5", grid["Shop A", 0].Value.ToString());
+                        Assert.Equal(2.5m, item.Quantities["Shop A"]);
+
+                        type("7");
+                        Assert.Single(shown);
+                        Assert.Equal(7m, item.Quantities["Shop A"]);
+                        Assert.Equal(11m, grid[3, 0].Value);
+                    }
+                });
+            }
+            finally
+            {
+                Basket.basketItems.Clear();
+                DatabaseConnectionInfo.ConnStrings.Clear();
+                foreach (var shop in shops)
+                    DatabaseConnectionInfo.ConnStrings.Add(shop.Key, shop.Value);
+            }
+        }
+
+        [Fact]
         public async Task XlsxRowFormulaSumsTheShopQuantities()
         {
             var path = Path.Combine(dir, "basket.xlsx");
@@ -60,14 +121,8 @@ namespace OrdersManager.Tests
             DatabaseConnectionInfo.ConnStrings["Shop B"] = "b";
             try
             {
-                try
-                {
-                    await BasketItem.SaveAsXLSX(path, new List<BasketItem> { Item("Apap", 2.5m, 4m), Item("Ibum", 0m, 7m) });
-                }
-                catch (Win32Exception)
-                {
-                    // The file is saved before it is opened; nothing here opens .xlsx files.
-                }
+                // Nothing here opens .xlsx files; the workbook stays saved all the same.
+                await BasketItem.SaveAsXLSX(path, new List<BasketItem> { Item("Apap", 2.5m, 4m), Item("Ibum", 0m, 7m) });
             }
             finally
             {

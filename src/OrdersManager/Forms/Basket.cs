@@ -57,9 +57,11 @@ namespace OrdersManager.Forms
 			{
 				index = dgvr.Cells.Add(new DataGridViewTextBoxCell());
 				// A store with no entry gets an empty cell instead of a zero.
+				// The quantity is held as text, so the grid hands typed text to CellValueChanged
+				// unconverted (Mono would otherwise parse it into the current value's type).
 				if (bi.Quantities.ContainsKey(name))
 				{
-					dgvr.Cells[index].Value = bi.Quantities[name];
+					dgvr.Cells[index].Value = bi.Quantities[name].ToString();
 				}
 
 				dgvr.Cells[index].ToolTipText = name;
@@ -193,7 +195,7 @@ namespace OrdersManager.Forms
 			if (!decimal.TryParse(basketDGV[e.ColumnIndex, e.RowIndex].Value.ToString(), out quantity))
 			{
 				MessageBox.Show(StringTable.StringAt62());
-				basketDGV[e.ColumnIndex, e.RowIndex].Value = basketItems.First(b => b.ID == Guid.Parse(ID)).Quantities[headerName];
+				basketDGV[e.ColumnIndex, e.RowIndex].Value = basketItems.First(b => b.ID == Guid.Parse(ID)).Quantities[headerName].ToString();
 				return;
 			}
 

@@ -200,7 +200,8 @@ namespace OrdersManager.Forms
                 workbook.SaveAs(savePath);
                 workbook.Dispose();
 
-                System.Diagnostics.Process.Start(savePath);
+                // Where the system can't open it, the workbook stays saved.
+                try { System.Diagnostics.Process.Start(savePath); } catch (System.ComponentModel.Win32Exception) { }
             });
         }
 

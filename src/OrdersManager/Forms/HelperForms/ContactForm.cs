@@ -49,7 +49,8 @@ public class ContactForm : Form
 
 	private void WebsiteLinkLabelLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		Process.Start(StringTable.StringAt274());
+		// Where the system can't open the address, the window stays open.
+		try { Process.Start(StringTable.StringAt274()); } catch (Win32Exception) { }
 	}
 
 	private async void SendButtonClick(object sender, EventArgs e)
