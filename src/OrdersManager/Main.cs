@@ -34,7 +34,7 @@ namespace OrdersManager
             this.AddButton("Warehouse", (s, e) => Warehouse.Instance.Show());
             this.AddButton("Basket", (s, e) => this.basket.Show());
             this.AddButton("Summaries", (s, e) => new SummariesMain().Show());
-            this.AddButton("Users", (s, e) => new UsersForm().Show());
+            this.AddButton("Users", this.UsersButton_Click);
             this.AddButton("Contact", (s, e) => new ContactForm().Show());
             this.Controls.Add(this.buttonsPanel);
             this.ClientSize = new Size(420, 200);
@@ -50,6 +50,17 @@ namespace OrdersManager
             button.Text = text;
             button.Click += click;
             this.buttonsPanel.Controls.Add(button);
+        }
+
+        internal void UsersButton_Click(object sender, EventArgs e)
+        {
+            if (!UserInfo.CurrentUser.UserRights.Contains(UserRights.USER_MANAGEMENT))
+            {
+                MessageBox.Show("You have no right to manage users.");
+                return;
+            }
+
+            new UsersForm().Show();
         }
 
         private async void Main_Load(object sender, EventArgs e)

@@ -6,10 +6,12 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using App.Localization;
 using AppStartup;
 using Newtonsoft.Json.Linq;
 using OrdersManager.DatabaseConnection;
+using OrdersManager.Forms;
 using OrdersManager.UserManagement;
 using Xunit;
 
@@ -87,6 +89,40 @@ namespace OrdersManager.Tests
             Assert.False(await api.ChangePassword("x" + login, "new"));
         }
 
+        /// <summary>
+        /// Runs the Users button's handler of a new main window: the messages shown, and how many users the window that opened
+        /// lists (0 when none opened).
+        /// </summary>
+        private static (string, int) ClickUsers()
+        {
+            var shown = new List<string>();
+            int listed = 0;
+            Ui.Run(async () =>
+            {
+                using (Ui.Answer(form =>
+                {
+                    if (Ui.MessageText(form) is string text)
+                    {
+                        shown.Add(text);
+                        form.Close();
+                    }
+                }))
+                using (var main = new Main())
+                {
+                    main.UsersButton_Click(main, EventArgs.Empty);
+                    var opened = Application.OpenForms.OfType<UsersForm>().SingleOrDefault();
+                    if (opened != null)
+                    {
+                        var grid = opened.Controls.OfType<DataGridView>().Single();
+                        await Ui.Until(() => grid.RowCount > 0);
+                        listed = grid.RowCount;
+                        opened.Close();
+                    }
+                }
+            });
+            return (string.Join("\n", shown), listed);
+        }
+
         [Fact]
         public async Task SubscriptionUsersAreAddedGivenRightsAndRemoved()
         {
@@ -101,6 +137,12 @@ namespace OrdersManager.Tests
             Assert.False(added.IsMainAccount);
             Assert.Empty(await api.GetUserRights(added.Id));
             Assert.Equal(main.UserRights, users.Single(u => u.IsMainAccount).UserRightsList);
+
+            // The main window's Users button keeps out a user without USER_MANAGEMENT and lets the main account in.
+            Assert.True(await UserMethods.SetCurrentUser(login, "pw", api));
+            Assert.Equal(("You have no right to manage users.", 0), ClickUsers());
+            Assert.True(await UserMethods.SetCurrentUser(mainLogin, "secret", api));
+            Assert.Equal(("", 2), ClickUsers());
 
             await api.UpdateUserRights(new List<string> {
                 string.Format(StringTable.StringAt183(), added.Id, UserRights.SETTINGS, 1),

@@ -99,6 +99,7 @@ namespace OrdersManager.Forms
             if (!rx.IsMatch(textBox3.Text))
             {
                 MessageBox.Show(@"Неверный email.");
+                pictureBox1.Visible = false;
                 return;
             }
 
