@@ -69,14 +69,7 @@ namespace OrdersManager.Tests
             {
                 Ui.Run(async () =>
                 {
-                    using (Ui.Answer(form =>
-                    {
-                        if (Ui.MessageText(form) is string text)
-                        {
-                            shown.Add(text);
-                            form.Close();
-                        }
-                    }))
+                    using (Ui.CloseMessages(shown))
                     using (var basket = new Basket())
                     using (Warehouse.Instance = new Warehouse(basket))
                     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -75,10 +76,18 @@ namespace OrdersManager.Tests
         }
 
         /// <summary>
-        /// The text of an open message box (Mono's MessageBox form), or null for any other window.
+        /// Closes each message box that is shown, as its OK button would, and adds its text to shown. Dispose the timer
+        /// to stop.
         /// </summary>
-        public static string MessageText(Form form) =>
-            (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form);
+        public static System.Windows.Forms.Timer CloseMessages(List<string> shown) => Answer(form =>
+        {
+            // The text of Mono's message box form; other windows have no such field.
+            if (form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) is string text)
+            {
+                shown.Add(text);
+                form.Close();
+            }
+        });
 
         /// <summary>
         /// Waits, handling the windows' messages, until done is true; fails after 20 s.

@@ -99,14 +99,7 @@ namespace OrdersManager.Tests
             int listed = 0;
             Ui.Run(async () =>
             {
-                using (Ui.Answer(form =>
-                {
-                    if (Ui.MessageText(form) is string text)
-                    {
-                        shown.Add(text);
-                        form.Close();
-                    }
-                }))
+                using (Ui.CloseMessages(shown))
                 using (var main = new Main())
                 {
                     main.UsersButton_Click(main, EventArgs.Empty);
