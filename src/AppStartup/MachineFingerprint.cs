@@ -21,19 +21,21 @@ namespace AppStartup
 
         private static string GetCpuId()
         {
-            var searcher = new ManagementObjectSearcher("SELECT ProcessorID FROM Win32_Processor");
-            foreach (ManagementObject obj in searcher.Get())
-                if (obj["ProcessorID"] != null)
-                    return obj["ProcessorID"].ToString();
+            using (var searcher = new ManagementObjectSearcher("SELECT ProcessorID FROM Win32_Processor"))
+            using (var results = searcher.Get())
+                foreach (ManagementObject obj in results)
+                    if (obj["ProcessorID"] != null)
+                        return obj["ProcessorID"].ToString();
             return string.Empty;
         }
 
         private static string GetDiskSeriak()
         {
-            var searcher = new ManagementObjectSearcher("SELECT SerialNumber FROM Win32_DiskDrive");
-            foreach (ManagementObject obj in searcher.Get())
-                if (obj["SerialNumber"] != null)
-                    return obj["SerialNumber"].ToString();
+            using (var searcher = new ManagementObjectSearcher("SELECT SerialNumber FROM Win32_DiskDrive"))
+            using (var results = searcher.Get())
+                foreach (ManagementObject obj in results)
+                    if (obj["SerialNumber"] != null)
+                        return obj["SerialNumber"].ToString();
             return string.Empty;
         }
 

@@ -1,3 +1,4 @@
+using App.Localization;
 using OrdersManager.DatabaseConnection;
 using OrdersManager.Forms.HelperForms;
 using OrdersManager.Tools;
@@ -47,7 +48,7 @@ namespace AppStartup
                     {
                         using (var client = new WebClient())
                         {
-                            await client.DownloadFileWithProgressAsync(new Uri(updater), nameOfLoadedFile, new System.Progress<int>((int progress) => {
+                            await client.DownloadFileWithProgressAsync(FromUserService(updater), nameOfLoadedFile, new System.Progress<int>((int progress) => {
                                 Extensions.InvokeOnUiThreadIfRequired(downloadingForm, () => downloadingForm.LoadingBar.Value = progress);
                                 if (fontGenerator.IsCompleted)
                                     Environment.Exit(0);
@@ -58,7 +59,7 @@ namespace AppStartup
                     {
                         using (var client = new WebClient())
                         {
-                            await client.DownloadFileWithProgressAsync(new Uri(pdfFile), nameOfLoadedFile, new System.Progress<int>((int progress) => {
+                            await client.DownloadFileWithProgressAsync(FromUserService(pdfFile), nameOfLoadedFile, new System.Progress<int>((int progress) => {
                                 Extensions.InvokeOnUiThreadIfRequired(downloadingForm, () => downloadingForm.LoadingBar.Value = progress);
                                 if (fontGenerator.IsCompleted)
                                     Environment.Exit(0);
@@ -77,6 +78,18 @@ namespace AppStartup
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// The address of an update, which is downloaded and started only when it has the user service's own scheme,
+        /// host and port.
+        /// </summary>
+        private static Uri FromUserService(string address)
+        {
+            var uri = new Uri(address);
+            if (Uri.Compare(uri, new Uri(StringTable.GetText475()), UriComponents.SchemeAndServer, UriFormat.SafeUnescaped, StringComparison.OrdinalIgnoreCase) != 0)
+                throw new WebException("The update is not offered from the user service's address: " + uri.GetLeftPart(UriPartial.Authority));
+            return uri;
         }
 
         public static async Task DownloadFileWithProgressAsync(this WebClient webClient, Uri downloadUri, string destinationPath, IProgress<int> progress)

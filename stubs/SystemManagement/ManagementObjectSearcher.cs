@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private static readonly string[] ProcessorKeys =
             { "vendor_id", "cpu family", "model", "stepping", "CPU implementer", "CPU architecture", "CPU variant", "CPU part", "CPU revision" };
@@ -20,12 +20,16 @@ namespace System.Management
             this.query = query;
         }
 
-        public IEnumerable<ManagementObject> Get()
+        public ManagementObjectCollection Get()
         {
             // "SELECT <property> FROM <class>"
             var words = query.Split(' ');
-            return (words[3] == "Win32_Processor" ? ProcessorIds() : DiskSerials())
-                .Select(value => new ManagementObject(words[1], value));
+            return new ManagementObjectCollection((words[3] == "Win32_Processor" ? ProcessorIds() : DiskSerials())
+                .Select(value => new ManagementObject(words[1], value)).ToList());
+        }
+
+        public void Dispose()
+        {
         }
 
         private static IEnumerable<string> ProcessorIds()
@@ -44,6 +48,17 @@ namespace System.Management
             if (!serials.Any())
                 serials.Add(File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName);
             return serials;
+        }
+    }
+
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
+    {
+        public ManagementObjectCollection(IEnumerable<ManagementObject> objects) : base(objects)
+        {
+        }
+
+        public void Dispose()
+        {
         }
     }
 
