@@ -59,8 +59,9 @@ namespace OrdersManager.Tests
             string config = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string shops = Path.Combine(config, StringTable.StringAt18());
             Directory.CreateDirectory(shops);
+            // A blank line between the shops is passed over.
             File.WriteAllLines(Path.Combine(shops, StringTable.StringAt127()), new[] {
-                "A|localhost|5432|testshop_a|shop|shop", "B|localhost|5432|testshop_b|shop|shop" });
+                "A|localhost|5432|testshop_a|shop|shop", "", "B|localhost|5432|testshop_b|shop|shop" });
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
             try
             {

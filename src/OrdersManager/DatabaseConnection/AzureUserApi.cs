@@ -223,7 +223,7 @@ namespace OrdersManager.DatabaseConnection
             request.AddParameter(StringTable.GetText474(), request_body, ParameterType.RequestBody);
             var response = await Client.ExecuteTaskAsync(request);
 
-            if (response.StatusCode == System.Net.HttpStatusCode.BadRequest)
+            if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 return false;
 
             return true;

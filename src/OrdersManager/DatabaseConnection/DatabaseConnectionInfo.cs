@@ -53,9 +53,10 @@ namespace OrdersManager.DatabaseConnection
             {
                 foreach (string line in File.ReadAllLines(filePath))
                 {
-                    // Each line needs at least six '|'-separated fields, or the indexing below
-                    // throws; a field containing '|' shifts every later one.
+                    // A line with fewer than six '|'-separated fields, such as a blank one, is
+                    // skipped; a field containing '|' shifts every later one.
                     var parameters = line.Split('|');
+                    if (parameters.Length < 6) continue;
 
                     DatabaseConnectionInfo conn = new DatabaseConnectionInfo();
 
@@ -76,9 +77,8 @@ namespace OrdersManager.DatabaseConnection
                         conn.InUse = bool.Parse(parameters[6]);
                     }
 
-                    // The check runs against ConnStrings, which holds only in-use entries, so only
-                    // names already added as in use are skipped.
-                    if (!ConnStrings.ContainsKey(conn.ConnName))
+                    // A name already read, in use or not, is skipped.
+                    if (!_ConnectionsInfo.Any(c => c.ConnName == conn.ConnName))
                     { 
                         //Adiciona a conexão na lista de ConnectionsInfo
                         _ConnectionsInfo.Add(conn);

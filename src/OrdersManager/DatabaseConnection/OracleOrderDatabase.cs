@@ -69,6 +69,8 @@ namespace OrdersManager.DatabaseConnection
 
                     return id;
                 }
+                dreader.Dispose();
+                cmd.Dispose();
             }
 
             // -1 stands for "no user with this login".
