@@ -1,6 +1,6 @@
 // Replaces Oracle.ManagedDataAccess.Client.OracleCommand: hands the statement and its parameters to PostgreSQL through
 // Npgsql, which takes the same ":name" placeholders. Like Oracle's provider, the Async calls do their work before they
-// return and hand back finished tasks (OracleSummariesDatabase.GetTotalSales relies on that).
+// return and hand back finished tasks.
 using Npgsql;
 using System;
 using System.Collections.Generic;

@@ -251,6 +251,44 @@ namespace OrdersManager.Tests
         }
 
         [Fact]
+        public void TotalsWindowTellsWhenAShopCannotBeReached()
+        {
+            string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string config = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            DatabaseConnectionInfo.ConnStrings["C"] = DatabaseConnectionInfo.ConnStrings["A"].Replace("testshop_a", "testshop_none");
+            AppSettings.CheckedDays = Days;
+            AppSettings.SelectedConnections = new List<string> { "A", "C" };
+            var shown = new List<string>();
+            try
+            {
+                Ui.Run(async () =>
+                {
+                    using (Ui.CloseMessages(shown))
+                    using (Ui.Answer(form =>
+                    {
+                        if (form is DatePicker picker && picker.Visible && picker.DialogResult == DialogResult.None)
+                            picker.Controls.OfType<Button>().Single(b => b.Visible).PerformClick();
+                    }))
+                    using (var window = new ShowSummariesInfo(SummaryType.TOTAL))
+                    {
+                        window.Show();
+                        await Ui.Until(() => shown.Any() && !Application.OpenForms.OfType<Forms.DisplayConnectionInfo>().Any());
+                        Assert.StartsWith("Ne mogu dobiti top-nove: ", shown.Single());
+                        Assert.Equal(0, window.Controls.OfType<TabControl>().Single().TabCount);
+                    }
+                });
+            }
+            finally
+            {
+                DatabaseConnectionInfo.ConnStrings.Remove("C");
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+                if (Directory.Exists(config))
+                    Directory.Delete(config, true);
+            }
+        }
+
+        [Fact]
         public async Task WarehouseListsEachShopsStockSalesAndLack()
         {
             var db = new OracleTowrDatabaseConnection();

@@ -22,12 +22,14 @@ namespace OrdersManager.DatabaseConnection
                 // Only the selected shops are queried, and any shop whose connection string equals
                 // that table entry is skipped.
                 Parallel.ForEach(DatabaseConnectionInfo.ConnStrings.Where(c => forThisShops.Contains(c.Key))
-                .ToDictionary(e => e.Key, e => e.Value).Where(f => f.Value != StringTable.StringAt37()), async i =>
+                .ToDictionary(e => e.Key, e => e.Value).Where(f => f.Value != StringTable.StringAt37()), i =>
                 {
+                    // Each shop's query is waited for here, so the method returns with every shop's
+                    // result and its errors reach the caller.
                     using (var c = new OracleConnection(i.Value))
                     {
                         c.Open();
-                        var totalSaleReport = await GetTotalSale(d, c, daysOfWeek);
+                        var totalSaleReport = GetTotalSale(d, c, daysOfWeek).GetAwaiter().GetResult();
                         // Keys come from a dictionary, so each shop is added at most once.
                         ordersFetched.TryAdd(i.Key, totalSaleReport);
                     }

@@ -120,7 +120,9 @@ namespace OrdersManager.Forms.HelperForms
             // Focus leaves the pages first: Mono moves it out of a removed page through the tab
             // control, which then reads a selected page that is already gone.
             tbcDBConnections.Focus();
+            var oldPages = tbcDBConnections.TabPages.Cast<TabPage>().ToList();
             tbcDBConnections.TabPages.Clear();
+            oldPages.ForEach(page => page.Dispose());
 
             //Take one chart color for each possible connection
             var colors = ConstantValues.ChartColors().Take(DatabaseConnectionInfo.Names.Count).ToArray();
@@ -146,8 +148,9 @@ namespace OrdersManager.Forms.HelperForms
             catch (Exception ex)
             {
                 // On failure, the loop below still runs with whatever the dictionaries held before
-                // this call.
+                // this call; with no first period yet, it shows no tab.
                 MessageBox.Show("Ne mogu dobiti top-nove: " + ex.Message);
+                settelmentDB = settelmentDB ?? new ConcurrentDictionary<string, TotalSummaryReport>();
             }
 
             //Display retrieved information to user (for each wanted database connection)
