@@ -63,7 +63,10 @@ namespace OrdersManager.Tests
             DatabaseConnectionInfo.ConnStrings["Shop B"] = "b";
             TOWR.ProductsList.Clear();
             var item = Item("Apap", 2.5m, 4m);
-            Basket.basketItems = new List<BasketItem> { item };
+            // An item read from a CSV of other shops has no quantity for Shop B.
+            var other = Item("Ibum", 1m, 0m);
+            other.Quantities.Remove("Shop B");
+            Basket.basketItems = new List<BasketItem> { item, other };
             var shown = new List<string>();
             try
             {
@@ -75,23 +78,28 @@ namespace OrdersManager.Tests
                     {
                         basket.Show();
                         var grid = basket.Controls.OfType<DataGridView>().Single();
-                        Action<string> type = text =>
+                        Action<string, string, int> type = (text, shop, row) =>
                         {
-                            grid.CurrentCell = grid["Shop A", 0];
+                            grid.CurrentCell = grid[shop, row];
                             grid.BeginEdit(true);
                             grid.EditingControl.Text = text;
                             grid.EndEdit();
                         };
 
-                        type("abc");
+                        type("abc", "Shop A", 0);
                         Assert.Equal(new[] { StringTable.StringAt62() }, shown);
                         Assert.Equal("2.5", grid["Shop A", 0].Value.ToString());
                         Assert.Equal(2.5m, item.Quantities["Shop A"]);
 
-                        type("7");
+                        type("7", "Shop A", 0);
                         Assert.Single(shown);
                         Assert.Equal(7m, item.Quantities["Shop A"]);
                         Assert.Equal(11m, grid[3, 0].Value);
+
+                        type("abc", "Shop B", 1);
+                        Assert.Equal(2, shown.Count);
+                        Assert.Null(grid["Shop B", 1].Value);
+                        Assert.False(other.Quantities.ContainsKey("Shop B"));
                     }
                 });
             }

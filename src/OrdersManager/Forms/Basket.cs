@@ -182,7 +182,7 @@ namespace OrdersManager.Forms
 		private void BasketDGV_CellValueChanged(object sender, DataGridViewCellEventArgs e)
 		{
 			int startIndex = 3;
-			if (e.RowIndex < 0 || e.ColumnIndex <= startIndex)
+			if (e.RowIndex < 0 || e.ColumnIndex <= startIndex || basketDGV[e.ColumnIndex, e.RowIndex].Value == null)
 			{
 				return;
 			}
@@ -195,7 +195,8 @@ namespace OrdersManager.Forms
 			if (!decimal.TryParse(basketDGV[e.ColumnIndex, e.RowIndex].Value.ToString(), out quantity))
 			{
 				MessageBox.Show(StringTable.StringAt62());
-				basketDGV[e.ColumnIndex, e.RowIndex].Value = basketItems.First(b => b.ID == Guid.Parse(ID)).Quantities[headerName].ToString();
+				// A shop the item has no quantity for gets its empty cell back.
+				basketDGV[e.ColumnIndex, e.RowIndex].Value = basketItems.First(b => b.ID == Guid.Parse(ID)).Quantities.TryGetValue(headerName, out var previous) ? previous.ToString() : null;
 				return;
 			}
 
@@ -227,7 +228,14 @@ namespace OrdersManager.Forms
 			}
 
 			picLoader.Visible = true;
-			await BasketItem.SaveAsXLSX(saveFileDialog.FileName, basketItems);
+			try
+			{
+				await BasketItem.SaveAsXLSX(saveFileDialog.FileName, basketItems);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
 			picLoader.Visible = false;
 		}
 
@@ -302,11 +310,13 @@ namespace OrdersManager.Forms
 			// summary.
 			int linesCreatedCount = 0;
 			string supplierName = StringTable.StringAt37();
+			OrdersManager.Forms.HelperForms.DDLChooser chooser = null;
+			OrdersManager.Forms.HelperForms.TextAsker asker = null;
 			
 			try
 			{
 				// Okno wyboru bazy:
-				OrdersManager.Forms.HelperForms.DDLChooser chooser = new OrdersManager.Forms.HelperForms.DDLChooser(StringTable.GetText420(), DatabaseConnection.DatabaseConnectionInfo.Names);
+				chooser = new OrdersManager.Forms.HelperForms.DDLChooser(StringTable.GetText420(), DatabaseConnection.DatabaseConnectionInfo.Names);
 				if (chooser.ShowDialog() != DialogResult.OK)
 				{ 
 					return;
@@ -333,7 +343,7 @@ namespace OrdersManager.Forms
 				chooser.Dispose();
 
 				// Okno wyboru użytkownika & pobranie numerycznego ID:
-				OrdersManager.Forms.HelperForms.TextAsker asker = new OrdersManager.Forms.HelperForms.TextAsker(StringTable.GetText423() + selectedBase);
+				asker = new OrdersManager.Forms.HelperForms.TextAsker(StringTable.GetText423() + selectedBase);
 				int userID = -1;
 				// -1 means no user was found, so the prompt repeats until a match is found or the
 				// user cancels.
@@ -382,6 +392,8 @@ namespace OrdersManager.Forms
 			}
 			finally
 			{
+				chooser?.Dispose();
+				asker?.Dispose();
 				picLoader.Visible = false;
 
 				if (linesCreatedCount > 0)

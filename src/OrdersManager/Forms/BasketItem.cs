@@ -195,10 +195,9 @@ namespace OrdersManager.Forms
 
                 ws.Columns().AdjustToContents();
 
-                // Dispose is not in a finally block, so a failed save leaves the workbook
-                // undisposed and the file is never opened.
-                workbook.SaveAs(savePath);
-                workbook.Dispose();
+                // A failed save still releases the workbook, and the file is not opened.
+                try { workbook.SaveAs(savePath); }
+                finally { workbook.Dispose(); }
 
                 // Where the system can't open it, the workbook stays saved.
                 try { System.Diagnostics.Process.Start(savePath); } catch (System.ComponentModel.Win32Exception) { }
