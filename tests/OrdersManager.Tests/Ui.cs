@@ -90,6 +90,12 @@ namespace OrdersManager.Tests
         });
 
         /// <summary>
+        /// A window's control that the window keeps in a private field of that name.
+        /// </summary>
+        public static T Field<T>(Form form, string name) =>
+            (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        /// <summary>
         /// Waits, handling the windows' messages, until done is true; fails after 20 s.
         /// </summary>
         public static async Task Until(Func<bool> done)

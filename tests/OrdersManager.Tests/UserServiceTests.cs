@@ -137,6 +137,26 @@ namespace OrdersManager.Tests
             Assert.True(await UserMethods.SetCurrentUser(mainLogin, "secret", api));
             Assert.Equal(("", 2), ClickUsers());
 
+            // Add user with a login that is taken: the user is told, and the dialog stays open.
+            var refused = new List<string>();
+            var result = DialogResult.None;
+            Ui.Run(async () =>
+            {
+                using (Ui.CloseMessages(refused))
+                using (var addUser = new Forms.HelperForms.AddUser())
+                {
+                    addUser.Show();
+                    Ui.Field<TextBox>(addUser, "loginTextBox").Text = login;
+                    Ui.Field<TextBox>(addUser, "passwordTextBox").Text = "other";
+                    Ui.Field<Button>(addUser, "createButton").PerformClick();
+                    await Ui.Until(() => refused.Any() && addUser.Enabled);
+                    result = addUser.DialogResult;
+                }
+            });
+            Assert.EndsWith("User not created", refused.Single());
+            Assert.Equal(DialogResult.None, result);
+            Assert.Equal(2, (await api.GetSubscriptionUsers(main.SubscriptionInfo.ApiKey)).Count);
+
             await api.UpdateUserRights(new List<string> {
                 string.Format(StringTable.StringAt183(), added.Id, UserRights.SETTINGS, 1),
                 string.Format(StringTable.StringAt183(), main.ID, UserRights.SEND_ORDER_TO_KAMSOFT, 0) });
@@ -146,6 +166,33 @@ namespace OrdersManager.Tests
             await api.RemoveUserWithId(added.Id, main.SubscriptionInfo.ApiKey, main.PasswordHash, main.ID);
             Assert.Null(StoredUser(login));
             Assert.Equal(new[] { main.ID }, (await api.GetSubscriptionUsers(main.SubscriptionInfo.ApiKey)).Select(u => u.Id));
+        }
+
+        [Fact]
+        public async Task SignInThatFailsIsToldAndLeavesTheLoginWindowUsable()
+        {
+            // An e-mail typed with a comma, which Add user takes unchecked, breaks the sign-in answer apart.
+            var login = "user" + Guid.NewGuid().ToString("N");
+            Assert.True(await api.CreateUser(login, "pw", "jan,kowalski@example.com", true, false, "", "pc"));
+            var shown = new List<string>();
+            Ui.Run(async () =>
+            {
+                using (Ui.CloseMessages(shown))
+                using (var form = new LoginForm())
+                {
+                    form.Show();
+                    var busy = Ui.Field<PictureBox>(form, "busyPictureBox");
+                    await Ui.Until(() => !busy.Visible);
+                    Ui.Field<TextBox>(form, "usernameTextBox").Text = login;
+                    Ui.Field<TextBox>(form, "passwordTextBox").Text = "pw";
+                    var loginButton = Ui.Field<Button>(form, "loginButton");
+                    loginButton.PerformClick();
+                    await Ui.Until(() => shown.Any() && loginButton.Enabled);
+                    Assert.False(busy.Visible);
+                    Assert.Equal(DialogResult.None, form.DialogResult);
+                }
+            });
+            Assert.Single(shown);
         }
 
         [Fact]

@@ -80,13 +80,24 @@ namespace OrdersManager.Forms
             this.registerButton.Enabled = false;
 
             // Buttons stay disabled while awaiting so a second click cannot start a parallel
-            // sign-in.
-            bool isLoginSuccessful = await UserMethods.SetCurrentUser(this.usernameTextBox.Text, this.passwordTextBox.Text, new AzureUserApi());
+            // sign-in; a failed call enables them again and is told to the user.
+            bool isLoginSuccessful;
+            try
+            {
+                isLoginSuccessful = await UserMethods.SetCurrentUser(this.usernameTextBox.Text, this.passwordTextBox.Text, new AzureUserApi());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
+            }
+            finally
+            {
+                this.loginButton.Enabled = true;
+                this.registerButton.Enabled = true;
 
-            this.loginButton.Enabled = true;
-            this.registerButton.Enabled = true;
-
-            this.busyPictureBox.Visible = false;
+                this.busyPictureBox.Visible = false;
+            }
 
             if (!isLoginSuccessful)
             {

@@ -130,8 +130,8 @@ namespace OrdersManager.Forms
             {
                 // The owner is a new top-most form so the error box is not hidden behind other
                 // windows.
-                MessageBox.Show(new Form
-                    { TopMost = true }, @"Failed to create user with error: " + ex.Message);
+                using (var owner = new Form { TopMost = true })
+                    MessageBox.Show(owner, @"Failed to create user with error: " + ex.Message);
                 DialogResult = DialogResult.None;
             }
 
@@ -152,7 +152,7 @@ namespace OrdersManager.Forms
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show(@"Регистрация не возможна, так как Azure Functions неактивны.\n\n"
+                    MessageBox.Show("Регистрация не возможна, так как Azure Functions неактивны.\n\n"
                     + @"Обратитесь по ссылке ниже, для получения информации и активации.");
                 }
             }

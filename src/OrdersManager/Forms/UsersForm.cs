@@ -164,8 +164,10 @@ namespace OrdersManager.Forms {
 
         private void BtnAddUser_Click(Object sender, EventArgs e) {
             // The grid reloads only when the add dialog returns OK.
-            if (new HelperForms.AddUser().ShowDialog() == DialogResult.OK) {
-                this.UpdateDataGrid();
+            using (var addUser = new HelperForms.AddUser()) {
+                if (addUser.ShowDialog() == DialogResult.OK) {
+                    this.UpdateDataGrid();
+                }
             }
         }
 

@@ -62,18 +62,25 @@ public class AddUser : Form
 			// awaiting.
 			Enabled = false;
 			bool flag = await Main.UserDB.CreateUser(loginTextBox.Text, passwordTextBox.Text, nameTextBox.Text, UserInfo.CurrentUser.RegulationAccept, UserInfo.CurrentUser.NewsletterAccept, StringTable.StringAt37(), MachineFingerprint.ComputeFingerprint(), UserInfo.CurrentUser.SubscriptionInfo.SubscriptionID, UserInfo.CurrentUser.SubscriptionInfo.CompanyID);
+			if (!flag)
+			{
+				throw new Exception(@"User not created");
+			}
 			MessageBox.Show(StringTable.GetText463());
 			// Setting DialogResult closes a modally shown dialog, so OK is reported only when
-			// CreateUser returned without throwing.
+			// CreateUser returned true.
 			base.DialogResult = DialogResult.OK;
 		}
 		catch (Exception ex)
 		{
 			// A throwaway TopMost owner keeps the error box above other windows.
-			MessageBox.Show(new Form
+			using (Form owner = new Form
 			{
 				TopMost = true
-			}, StringTable.GetText445() + ex.Message);
+			})
+			{
+				MessageBox.Show(owner, StringTable.GetText445() + ex.Message);
+			}
 		}
 		// Runs after both success and failure, so the form is usable again when an error was
 		// shown.
