@@ -239,9 +239,8 @@ namespace OrdersManager.Forms
 
             tablePanel.Paint += delegate (object sender, PaintEventArgs e)
             {
-                // Draws the border around the clip rectangle, which can be only part of the panel
-                // during a partial repaint.
-                System.Windows.Forms.ControlPaint.DrawBorder(e.Graphics, e.ClipRectangle, c, ButtonBorderStyle.Solid);
+                // Draws the border around the whole panel, also when only part of it is repainted.
+                System.Windows.Forms.ControlPaint.DrawBorder(e.Graphics, ((Control)sender).ClientRectangle, c, ButtonBorderStyle.Solid);
             };
             tablePanel.FixDesign(11);
 

@@ -178,8 +178,10 @@ namespace OrdersManager.Forms.HelperForms
 
         private void DatePicker_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Cancels the stock-group load when the dialog closes before it finishes.
+            // Cancels the stock-group load when the dialog closes before it finishes, and the
+            // search refresh that typing has set off; typing again sets it off again.
             tokenSource.Cancel();
+            runner.Change(Timeout.Infinite, Timeout.Infinite);
         }
 
         private void TextBox_search_TextChanged(object sender, EventArgs e)
@@ -245,7 +247,7 @@ namespace OrdersManager.Forms.HelperForms
                 // Whole pixels to drop on this 10-pixel step; the remainder is kept in gap so the
                 // rounding loss builds up instead of being lost.
                 int delta_Y = (int)Math.Floor(delta * step);
-                gap += delta - delta_Y;
+                gap += delta * step - delta_Y;
                 // Once the kept remainder passes one pixel, one extra pixel is added and taken
                 // back out of gap.
                 if(gap > 1)
@@ -286,6 +288,11 @@ namespace OrdersManager.Forms.HelperForms
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                runner.Dispose();
+                tokenSource.Dispose();
             }
             base.Dispose(disposing);
         }
