@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using App.Localization;
@@ -15,8 +16,8 @@ namespace OrdersManager.Tests
 {
     /// <summary>
     /// Job 8: the basket saved as CSV is read back whole, a shop's quantity typed into the grid is
-    /// refused unless it is a number, and the XLSX export's per-row formula adds up exactly the shops'
-    /// quantities.
+    /// refused unless it is a number (also in a shop the item has no quantity for, which no workbook can
+    /// then be saved with), and the XLSX export's per-row formula adds up exactly the shops' quantities.
     /// </summary>
     public class BasketTests : IDisposable
     {
@@ -100,6 +101,22 @@ namespace OrdersManager.Tests
                         Assert.Equal(2, shown.Count);
                         Assert.Null(grid["Shop B", 1].Value);
                         Assert.False(other.Quantities.ContainsKey("Shop B"));
+
+                        // The workbook can't be made with that item; saving it tells so, and the basket stays open.
+                        using (Ui.Answer(form =>
+                        {
+                            var fileName = form.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Text.EndsWith(".xlsx"));
+                            if (fileName != null)
+                            {
+                                fileName.Text = Path.Combine(dir, "basket.xlsx");
+                                form.AcceptButton.PerformClick();
+                            }
+                        }))
+                        {
+                            typeof(Basket).GetMethod("saveAsXLSX_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(basket, new object[] { null, EventArgs.Empty });
+                            await Ui.Until(() => shown.Count == 3);
+                        }
+                        Assert.True(basket.Visible);
                     }
                 });
             }
