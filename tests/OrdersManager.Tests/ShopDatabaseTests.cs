@@ -262,6 +262,18 @@ namespace OrdersManager.Tests
             var shown = new List<string>();
             try
             {
+                // A period picker tells that C's stock groups can't be loaded, and stays usable.
+                Ui.Run(async () =>
+                {
+                    using (Ui.CloseMessages(shown))
+                    using (var picker = new DatePicker())
+                    {
+                        picker.Show();
+                        await Ui.Until(() => !Ui.Field<PictureBox>(picker, "pictureBox_loading").Visible);
+                    }
+                });
+                Assert.Contains("testshop_none", shown.Single());
+
                 Ui.Run(async () =>
                 {
                     using (Ui.CloseMessages(shown))
@@ -273,8 +285,8 @@ namespace OrdersManager.Tests
                     using (var window = new ShowSummariesInfo(SummaryType.TOTAL))
                     {
                         window.Show();
-                        await Ui.Until(() => shown.Any() && !Application.OpenForms.OfType<Forms.DisplayConnectionInfo>().Any());
-                        Assert.StartsWith("Ne mogu dobiti top-nove: ", shown.Single());
+                        await Ui.Until(() => shown.Count == 2 && !Application.OpenForms.OfType<Forms.DisplayConnectionInfo>().Any());
+                        Assert.StartsWith("Ne mogu dobiti top-nove: ", shown[1]);
                         Assert.Equal(0, window.Controls.OfType<TabControl>().Single().TabCount);
                     }
                 });

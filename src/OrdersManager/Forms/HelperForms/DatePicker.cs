@@ -139,12 +139,19 @@ namespace OrdersManager.Forms.HelperForms
             try
             {
                 // Runs on Load; the second try inside catch is a single retry, and a second
-                // failure is not caught here.
+                // failure is told, leaving the dialog without stock groups.
                 StockGroups = await Main.DB.GetStockGroups(tokenSource.Token);
             }
             catch(Exception)
             {
-                StockGroups = await Main.DB.GetStockGroups(tokenSource.Token);
+                try
+                {
+                    StockGroups = await Main.DB.GetStockGroups(tokenSource.Token);
+                }
+                catch(Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
             RefreshStockGroupsControl();
             pictureBox_loading.Visible = false;
