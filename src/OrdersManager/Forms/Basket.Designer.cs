@@ -148,7 +148,7 @@ namespace OrdersManager.Forms
 			| System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
 			this.picLoader.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-			this.picLoader.Image = Resources2.BitmapTertiary();
+			this.picLoader.Image = Resources.LoadingImage();
 			this.picLoader.Location = new System.Drawing.Point(-564, 349);
 			this.picLoader.Name = StringTable.StringAt93();
 			this.picLoader.Size = new System.Drawing.Size(758, 450);

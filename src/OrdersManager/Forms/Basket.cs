@@ -300,7 +300,7 @@ namespace OrdersManager.Forms
 		{
 			if (OrdersManager.UserManagement.UserInfo.CurrentUser.UserRights.Contains(OrdersManager.UserManagement.UserRights.SEND_ORDER_TO_KAMSOFT) == false)
 			{
-				MessageBox.Show(Resources2.StringPrimary());
+				MessageBox.Show(Resources.NoSendOrderRightText());
 				return;
 			}
 

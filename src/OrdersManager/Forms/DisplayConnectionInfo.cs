@@ -114,7 +114,7 @@ namespace OrdersManager.Forms
             p.InvokeOnUiThreadIfRequired(() =>
             {
                 PictureBox done = p.Controls.OfType<PictureBox>().First();
-                done.Image = global::AppStartup.Resources2.BitmapPrimary();
+                done.Image = global::AppStartup.Resources.DoneImage();
                 done.SizeMode = PictureBoxSizeMode.Zoom;
                 // The status label is found by the same name that CreatePanel gives createText.
                 p.Controls.OfType<Label>().First(i => i.Name == StringTable.StringAt24()).Text = StringTable.StringAt37();
@@ -228,7 +228,7 @@ namespace OrdersManager.Forms
             iconImage = new System.Windows.Forms.PictureBox();
             iconImage.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            iconImage.Image = global::AppStartup.Resources2.BitmapTertiary();
+            iconImage.Image = global::AppStartup.Resources.LoadingImage();
             iconImage.Location = new System.Drawing.Point(2, 130 - 28);
             iconImage.Name = StringTable.StringAt93();
             iconImage.Size = new System.Drawing.Size(this.panelWidth - 4, 46);

@@ -236,7 +236,7 @@ namespace OrdersManager.Forms
             // busyPictureBox
             // 
             this.busyPictureBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.busyPictureBox.Image = Resources2.BitmapTertiary();
+            this.busyPictureBox.Image = Resources.LoadingImage();
             this.busyPictureBox.Location = new Point(2, -3);
             this.busyPictureBox.Name = "busyPictureBox";
             this.busyPictureBox.Size = new Size(369, 223);

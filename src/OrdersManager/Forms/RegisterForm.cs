@@ -36,7 +36,7 @@ namespace OrdersManager.Forms
 
         private void LinkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            new ShowTextForm(@"Дополнительное соглашение", Resources2.StringSecondary())
+            new ShowTextForm(@"Дополнительное соглашение", Resources.AgreementText())
                 .ShowDialog();
         }
 
@@ -352,7 +352,7 @@ namespace OrdersManager.Forms
             // 
             this.pictureBox1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.pictureBox1.BackgroundImageLayout = ImageLayout.Center;
-            this.pictureBox1.Image = (Image)Resources2.BitmapTertiary();
+            this.pictureBox1.Image = Resources.LoadingImage();
             this.pictureBox1.Location = new Point(-319, 221);
             this.pictureBox1.Name = StringTable.StringAt93();
             this.pictureBox1.Size = new Size(410, 285);

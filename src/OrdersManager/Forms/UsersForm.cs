@@ -289,7 +289,7 @@ namespace OrdersManager.Forms {
             // 
             this.pbMain.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.pbMain.BackgroundImageLayout = ImageLayout.Center;
-            this.pbMain.Image = AppStartup.Resources2.BitmapTertiary();
+            this.pbMain.Image = AppStartup.Resources.LoadingImage();
             this.pbMain.Location = new System.Drawing.Point(0, 0);
             this.pbMain.Name = StringTable.StringAt93();
             this.pbMain.Size = new System.Drawing.Size(800, 450);

@@ -419,7 +419,7 @@ namespace OrdersManager.Forms.HelperForms
 
             pictureBox_loading.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             pictureBox_loading.BackgroundImageLayout = ImageLayout.Center;
-            pictureBox_loading.Image = global::AppStartup.Resources2.BitmapTertiary();
+            pictureBox_loading.Image = global::AppStartup.Resources.LoadingImage();
             pictureBox_loading.Location = new Point(-358, 550);
             pictureBox_loading.Name = StringTable.StringAt93();
             pictureBox_loading.Size = new Size(533, 544);

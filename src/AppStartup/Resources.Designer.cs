@@ -9,14 +9,14 @@ namespace AppStartup
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources2 {
+    internal class Resources {
         
         private static global::System.Resources.ResourceManager ResourceMan;
         
         private static global::System.Globalization.CultureInfo _resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Resources2() {
+        internal Resources() {
         }
         
         /// <summary>
@@ -26,7 +26,7 @@ namespace AppStartup
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(ResourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("A.a", typeof(Resources2).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AppStartup.Resources", typeof(Resources).Assembly);
                     ResourceMan = temp;
                 }
                 return ResourceMan;
@@ -50,7 +50,7 @@ namespace AppStartup
         /// <summary>
         ///   Wyszukuje zlokalizowany zasób typu System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap BitmapPrimary() {
+        internal static System.Drawing.Bitmap DoneImage() {
             object obj = ResourceManager.GetObject(StringTable.StringAt19(), _resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -74,21 +74,21 @@ namespace AppStartup
         /// <summary>
         ///   Wyszukuje zlokalizowany ciąg.
         /// </summary>
-        internal static string StringPrimary() {
+        internal static string NoSendOrderRightText() {
             return ResourceManager.GetString(StringTable.StringAt22(), _resourceCulture);
         }
         
         /// <summary>
         ///   Wyszukuje zlokalizowany ciąg.
         /// </summary>
-        internal static string StringSecondary() {
+        internal static string AgreementText() {
             return ResourceManager.GetString(StringTable.StringAt23(), _resourceCulture);
         }
         
         /// <summary>
         ///   Wyszukuje zlokalizowany zasób typu System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap BitmapTertiary() {
+        internal static System.Drawing.Bitmap LoadingImage() {
             object obj = ResourceManager.GetObject(StringTable.StringAt24(), _resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
