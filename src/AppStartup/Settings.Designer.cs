@@ -5,12 +5,12 @@ namespace AppStartup {
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.2.0.0")]
-    internal sealed class AppSettings2 : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
         
-        private static AppSettings2 defaultInstance = ((AppSettings2)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new AppSettings2())));
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
         
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        public static AppSettings2 Default() {
+        public static Settings Default() {
                 return defaultInstance;
         }
     }
