@@ -16,26 +16,26 @@ namespace AppStartup
     {
         public static async Task<bool> CheckForUpdatesAsync()
         {
-            var remoteVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            var assemblyVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             try
             {
                 var rawData = await new AzureUserApi().GetLatestVersions();
                 var splitted = rawData.Split(new[] { "<>" }, StringSplitOptions.RemoveEmptyEntries);
-                var nameOfFile = splitted[0];
-                var nameOfPdfFile = splitted[1];
+                var squirrelVersion = splitted[0];
+                var notSquirrelVersion = splitted[1];
                 var updater = splitted[2];
-                var pdfFile = splitted[3];
-                var currentVersion = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
-                var remoteVersionClass = new Version(remoteVersion);
-                var currentVersionClass = new Version(currentVersion);
-                var latestSquirrelVersion = new Version(nameOfFile);
-                var latestNotSquirrelVersion = new Version(nameOfPdfFile);
-                var differenceInVersionInt = remoteVersionClass.CompareTo(latestSquirrelVersion);
-                var differenceInVersionNotSquirrel = currentVersionClass.CompareTo(latestNotSquirrelVersion);
+                var notSquirrelUpdater = splitted[3];
+                var fileVersion = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
+                var assemblyVersionClass = new Version(assemblyVersion);
+                var fileVersionClass = new Version(fileVersion);
+                var latestSquirrelVersion = new Version(squirrelVersion);
+                var latestNotSquirrelVersion = new Version(notSquirrelVersion);
+                var differenceInVersionInt = assemblyVersionClass.CompareTo(latestSquirrelVersion);
+                var differenceInVersionNotSquirrel = fileVersionClass.CompareTo(latestNotSquirrelVersion);
                 if (differenceInVersionInt < 0 || differenceInVersionNotSquirrel < 0)
                 {
                     OrdersManager.Forms.HelperForms.DownloadingForm downloadingForm = null;
-                    var fontGenerator = Task.Run(() =>
+                    var downloadingFormTask = Task.Run(() =>
                     {
                         downloadingForm = new OrdersManager.Forms.HelperForms.DownloadingForm();
                         downloadingForm.TopMost = true;
@@ -50,7 +50,7 @@ namespace AppStartup
                         {
                             await client.DownloadFileWithProgressAsync(FromUserService(updater), nameOfLoadedFile, new System.Progress<int>((int progress) => {
                                 Extensions.InvokeOnUiThreadIfRequired(downloadingForm, () => downloadingForm.LoadingBar.Value = progress);
-                                if (fontGenerator.IsCompleted)
+                                if (downloadingFormTask.IsCompleted)
                                     Environment.Exit(0);
                             }));
                         }
@@ -59,9 +59,9 @@ namespace AppStartup
                     {
                         using (var client = new WebClient())
                         {
-                            await client.DownloadFileWithProgressAsync(FromUserService(pdfFile), nameOfLoadedFile, new System.Progress<int>((int progress) => {
+                            await client.DownloadFileWithProgressAsync(FromUserService(notSquirrelUpdater), nameOfLoadedFile, new System.Progress<int>((int progress) => {
                                 Extensions.InvokeOnUiThreadIfRequired(downloadingForm, () => downloadingForm.LoadingBar.Value = progress);
-                                if (fontGenerator.IsCompleted)
+                                if (downloadingFormTask.IsCompleted)
                                     Environment.Exit(0);
                             }));
                         }

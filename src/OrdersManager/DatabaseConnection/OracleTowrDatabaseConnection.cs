@@ -40,7 +40,7 @@ namespace OrdersManager.DatabaseConnection
                 }
                 catch (Exception e)
                 {
-                    if (ds != null && !ds.IsDisposed) ds.SetLabelVisibility(shop, StringTable.StringAt24(), e.Message);
+                    if (ds != null && !ds.IsDisposed) ds.SetLabelText(shop, StringTable.StringAt24(), e.Message);
                 }
             }));
             return new Dictionary<string, int>(shopIds);

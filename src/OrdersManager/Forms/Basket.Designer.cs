@@ -119,7 +119,7 @@ namespace OrdersManager.Forms
 			this.sendOrderMenuItem.Name = StringTable.StringAt85();
 			this.sendOrderMenuItem.Size = new System.Drawing.Size(154, 22);
 			this.sendOrderMenuItem.Text = StringTable.StringAt86();
-			this.sendOrderMenuItem.Click += new System.EventHandler(this.button1_Click);
+			this.sendOrderMenuItem.Click += new System.EventHandler(this.sendOrder_Click);
 			// 
 			// saveAsCSVMenuItem
 			// 

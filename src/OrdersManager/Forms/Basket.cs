@@ -90,10 +90,10 @@ namespace OrdersManager.Forms
 			{
 				try
 				{
-					var pougName = DatabaseConnection.DatabaseConnectionInfo.Names[i];
-					basketDGV.Columns[i + startIndex].Name = pougName;
-					basketDGV.Columns[i + startIndex].HeaderText = pougName;
-					basketDGV.Columns[i + startIndex].ToolTipText = pougName;
+					var shopName = DatabaseConnection.DatabaseConnectionInfo.Names[i];
+					basketDGV.Columns[i + startIndex].Name = shopName;
+					basketDGV.Columns[i + startIndex].HeaderText = shopName;
+					basketDGV.Columns[i + startIndex].ToolTipText = shopName;
 
 				}
 				catch (Exception)
@@ -200,10 +200,10 @@ namespace OrdersManager.Forms
 				return;
 			}
 
-			BasketItem basket = basketItems.First(b => b.ID == Guid.Parse(ID));
-			basket.Quantities[headerName] = quantity;
+			BasketItem basketItem = basketItems.First(b => b.ID == Guid.Parse(ID));
+			basketItem.Quantities[headerName] = quantity;
 
-			var newSum = basket.Quantities.Sum(q => q.Value);
+			var newSum = basketItem.Quantities.Sum(q => q.Value);
 
 			// The sum cell is refreshed here because only the per-store cell was edited.
 			basketDGV[startIndex, e.RowIndex].Value = newSum;
@@ -296,7 +296,7 @@ namespace OrdersManager.Forms
 			MessageBox.Show(StringTable.StringAt70());
 		}
 
-		private async void button1_Click(object sender, EventArgs e)
+		private async void sendOrder_Click(object sender, EventArgs e)
 		{
 			if (OrdersManager.UserManagement.UserInfo.CurrentUser.UserRights.Contains(OrdersManager.UserManagement.UserRights.SEND_ORDER_TO_KAMSOFT) == false)
 			{

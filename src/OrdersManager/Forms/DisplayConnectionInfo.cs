@@ -125,7 +125,7 @@ namespace OrdersManager.Forms
         /// lname must match a label name set in CreatePanel; First throws if no label has that
         /// name.
         /// </summary>
-        public void SetLabelVisibility(string pname, string lname, string text)
+        public void SetLabelText(string pname, string lname, string text)
         {
             Panel p = panelsList[pname];
             p.InvokeOnUiThreadIfRequired(() =>
@@ -135,7 +135,7 @@ namespace OrdersManager.Forms
         }
 
         /// <summary>
-        /// Label and picture names are the lookup keys used by MakeDone and SetLabelVisibility, so
+        /// Label and picture names are the lookup keys used by MakeDone and SetLabelText, so
         /// renaming them breaks those updates.
         /// </summary>
         private Panel CreatePanel(String name, int x, int y, Color c)

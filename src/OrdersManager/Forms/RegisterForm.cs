@@ -105,15 +105,15 @@ namespace OrdersManager.Forms
 
             button1.Enabled = false;
             // The same checkbox that must be checked to proceed is also sent as
-            // removeLimitDefaultSaving, so this value is always true by the time CreateUser is
+            // regulationsAccept, so this value is always true by the time CreateUser is
             // called.
-            var removeLimitDefaultSaving = Options_checkBox1.Checked;
-            var canShowAll = Options_checkBox2.Checked;
+            var regulationsAccept = Options_checkBox1.Checked;
+            var newsletterAccept = Options_checkBox2.Checked;
 
             try
             {
                 if (await api.CreateUser(textBox1.Text, textBox2.Text, textBox3.Text,
-                    removeLimitDefaultSaving, canShowAll, textBox8.Text, MachineFingerprint.ComputeFingerprint(), -1, -1))
+                    regulationsAccept, newsletterAccept, textBox8.Text, MachineFingerprint.ComputeFingerprint(), -1, -1))
                 {
                     DialogResult = DialogResult.OK;
                 }

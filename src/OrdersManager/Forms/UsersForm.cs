@@ -76,12 +76,12 @@ namespace OrdersManager.Forms {
                 this.ColumnIndex.Add(rightNameTranslation.Key, columnIndex);
             }
 
-            DataGridViewColumn treeColumn = new DataGridViewColumn(new DataGridViewTextBoxCell()) {
+            DataGridViewColumn fillColumn = new DataGridViewColumn(new DataGridViewTextBoxCell()) {
                 Name = StringTable.StringAt61(),
                 HeaderText = StringTable.StringAt37(),
                 AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill
             };
-            dgvMain.Columns.Add(treeColumn);
+            dgvMain.Columns.Add(fillColumn);
         }
 
         private async void UpdateDataGrid() {

@@ -17,7 +17,7 @@ namespace OrdersManager.Utilities
         public const string Percentage = "Percentage";
         public const string PercentageReport = "";
         public const string SctDBValues = "sctDBValues";
-        public const string DgbSettlement = "dgvSettlement";
+        public const string DgvSettlement = "dgvSettlement";
         public const string DgvBackup = "dgvBackup";
         public const string ChkMoveRight = "chkMoveRight";
         public const string GoRightLeft = "Usporedi s drugim razdobljem >>";

@@ -61,8 +61,8 @@ public class AddUser : Form
 			// Disabling the whole form blocks a second click and edits while the create call is
 			// awaiting.
 			Enabled = false;
-			bool flag = await Main.UserDB.CreateUser(loginTextBox.Text, passwordTextBox.Text, nameTextBox.Text, UserInfo.CurrentUser.RegulationAccept, UserInfo.CurrentUser.NewsletterAccept, StringTable.StringAt37(), MachineFingerprint.ComputeFingerprint(), UserInfo.CurrentUser.SubscriptionInfo.SubscriptionID, UserInfo.CurrentUser.SubscriptionInfo.CompanyID);
-			if (!flag)
+			bool created = await Main.UserDB.CreateUser(loginTextBox.Text, passwordTextBox.Text, nameTextBox.Text, UserInfo.CurrentUser.RegulationAccept, UserInfo.CurrentUser.NewsletterAccept, StringTable.StringAt37(), MachineFingerprint.ComputeFingerprint(), UserInfo.CurrentUser.SubscriptionInfo.SubscriptionID, UserInfo.CurrentUser.SubscriptionInfo.CompanyID);
+			if (!created)
 			{
 				throw new Exception(@"User not created");
 			}

@@ -134,7 +134,7 @@ namespace OrdersManager.Forms.HelperForms
             To = monthCalendar_to.SelectionStart;
             DialogResult = DialogResult.OK;
         }
-        private async void FormShown(object sender, EventArgs e)
+        private async void DatePicker_Load(object sender, EventArgs e)
         {
             try
             {
@@ -504,7 +504,7 @@ namespace OrdersManager.Forms.HelperForms
             StartPosition = FormStartPosition.CenterParent;
             Text = StringTable.StringAt321();
             FormClosing += new FormClosingEventHandler(DatePicker_FormClosing);
-            Load += new EventHandler(FormShown);
+            Load += new EventHandler(DatePicker_Load);
             ((ISupportInitialize)pictureBox_loading).EndInit();
             ResumeLayout(false);
             PerformLayout();

@@ -395,7 +395,7 @@ namespace OrdersManager.Forms.HelperForms
                 Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
                 ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize,
                 Location = new Point(6, 50),
-                Name = Consts.DgbSettlement,
+                Name = Consts.DgvSettlement,
                 Size = new Size(sctDBValues.Panel1.Width - 12, (int)(sctDBValues.Panel1.Height / 1.5)),
                 TabIndex = 0,
             };
