@@ -76,8 +76,7 @@ namespace OrdersManager.DatabaseConnection
             request.AddParameter(StringTable.GetText470(), StringTable.GetText490(), ParameterType.QueryStringWithoutEncode);
 
             var salt = RandomText.RandomString(30);
-            var orignalPassword = tPasswordText;
-            var saltedPassword = orignalPassword + salt;
+            var saltedPassword = tPasswordText + salt;
             var hash = Tools.Extensions.CalculateSHA256Hash(saltedPassword);
             
             string request_body = string.Format(StringTable.GetText491(),
@@ -101,8 +100,7 @@ namespace OrdersManager.DatabaseConnection
             request.AddParameter(StringTable.GetText470(), StringTable.GetText484(), ParameterType.QueryStringWithoutEncode);
 
             var salt = RandomText.RandomString(30);
-            var orignalPassword = password;
-            var saltedPassword = orignalPassword + salt;
+            var saltedPassword = password + salt;
             var hash = Tools.Extensions.CalculateSHA256Hash(saltedPassword);
             var request_body = StringTable.GetText485() + login + StringTable.GetText486()
                 + hash + StringTable.GetText487() + salt + StringTable.GetText488();

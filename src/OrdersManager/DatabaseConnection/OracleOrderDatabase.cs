@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace OrdersManager.DatabaseConnection
@@ -43,7 +42,6 @@ namespace OrdersManager.DatabaseConnection
                 }
                 cmd.Dispose();
                 reader.Dispose();
-                cmd = null;
             }
             return orders;
         }
@@ -133,9 +131,7 @@ namespace OrdersManager.DatabaseConnection
                 // Each line is sent as its own insert on the same open connection.
                 foreach (OrderLine line in orderLines)
                 {
-                    StringBuilder strLinezamCommand = new StringBuilder(StringTable.GetText524());
-                    
-                    using (var cmd = new OracleCommand(strLinezamCommand.ToString(), conn))
+                    using (var cmd = new OracleCommand(StringTable.GetText524(), conn))
                     {
                         // With binding by name, each parameter is matched to its placeholder in
                         // the statement by name, not by the order it is added.

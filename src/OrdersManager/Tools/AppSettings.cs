@@ -68,7 +68,7 @@ namespace OrdersManager.Tools
             var output = new List<DGVColumnOrder>();
             try
             {
-                var rawColumns = raw.Split(new[] { "-" }, StringSplitOptions.None);
+                var rawColumns = raw.Split(new[] { ConstantValues.Joiner }, StringSplitOptions.None);
                 if (rawColumns.Length < ConstantValues.FirstDataColumn)
                     return BaseOrder(ConstantValues.BaseOrder);
 
@@ -121,7 +121,7 @@ namespace OrdersManager.Tools
             if (!content.Any())
                 return;
             item = content.Dequeue();
-            CheckedDays = string.IsNullOrEmpty(item)?new[] { 0, 1, 2, 3, 4, 5, 6 } : Array.ConvertAll(item.Split(new[] { "-" }, StringSplitOptions.None), int.Parse);
+            CheckedDays = string.IsNullOrEmpty(item)?new[] { 0, 1, 2, 3, 4, 5, 6 } : Array.ConvertAll(item.Split(new[] { ConstantValues.Joiner }, StringSplitOptions.None), int.Parse);
             if (!content.Any())
                 return;
             item = content.Dequeue();
@@ -146,7 +146,7 @@ namespace OrdersManager.Tools
             if (!content.Any())
                 return;
             item = content.Dequeue();
-            var conns = item.Split(new[] { "-" }, StringSplitOptions.None);
+            var conns = item.Split(new[] { ConstantValues.Joiner }, StringSplitOptions.None);
             SelectedConnections = conns.ToList();
         }
     }
