@@ -124,7 +124,7 @@ namespace OrdersManager.DatabaseConnection
         public async Task<int> CreateOrderLinesWith(List<OrderLine> orderLines, string dbConName)
         {
             // Running count of rows written by every insert in this call.
-            int idlaczb = 0;
+            int rowsWritten = 0;
             using (OracleConnection conn = new OracleConnection(DatabaseConnectionInfo.ConnStrings[dbConName]))
             {
                 conn.Open();
@@ -152,12 +152,12 @@ namespace OrdersManager.DatabaseConnection
                         cmd.Parameters.Add(new OracleParameter(StringTable.StringAt30(), line.Bloz07));
 
                         // Adds up the rows written across all lines, so an empty list returns 0.
-                        idlaczb += await cmd.ExecuteNonQueryAsync();
+                        rowsWritten += await cmd.ExecuteNonQueryAsync();
                     }
                 }
             }
 
-            return idlaczb;
+            return rowsWritten;
         }
 
     }

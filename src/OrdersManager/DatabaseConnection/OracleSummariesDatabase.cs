@@ -16,7 +16,7 @@ namespace OrdersManager.DatabaseConnection
     {
         public async Task<ConcurrentDictionary<string, TotalSummaryReport>> GetTotalSales(DatePicker d, DisplayConnectionInfo ds, List<string> forThisShops, int[] daysOfWeek)
         {
-            ConcurrentDictionary<string, TotalSummaryReport> ordersFetched = new ConcurrentDictionary<string, TotalSummaryReport>();
+            ConcurrentDictionary<string, TotalSummaryReport> reportsFetched = new ConcurrentDictionary<string, TotalSummaryReport>();
             await Task.Factory.StartNew(() =>
             {
                 // Only the selected shops are queried, and any shop whose connection string equals
@@ -31,14 +31,14 @@ namespace OrdersManager.DatabaseConnection
                         c.Open();
                         var totalSaleReport = GetTotalSale(d, c, daysOfWeek).GetAwaiter().GetResult();
                         // Keys come from a dictionary, so each shop is added at most once.
-                        ordersFetched.TryAdd(i.Key, totalSaleReport);
+                        reportsFetched.TryAdd(i.Key, totalSaleReport);
                     }
                     // The progress window may already be closed or missing, so a shop is marked
                     // done only while it is still open.
                     if (ds != null && !ds.IsDisposed) ds.MakeDone(i.Key);
                 });
             });
-            return ordersFetched;
+            return reportsFetched;
         }
         private static async Task<TotalSummaryReport> GetTotalSale(DatePicker dates, OracleConnection connection, int[] daysOfWeek)
         {
